@@ -181,6 +181,196 @@ namespace Site1 {
         private System.Timers.Timer timerRetry;
         private System.ComponentModel.IContainer components;
 
+        public Site1Control() {
+            // This call is required by the Windows.Forms designer.
+            InitializeComponent();
+        }
+
+        #region Component Designer generated code
+        /// <summary>
+        /// Every widget is named as controlMouseDown recognises it, its Tag holds its slot, and it
+        /// starts with its offline context menu. Each analog slot starts as a gauge and each dial
+        /// slot as a dial. Setting the client size raises Resize, which places every widget at its
+        /// home point.
+        /// </summary>
+        private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
+            this.menuItemAnalog1 = new System.Windows.Forms.MenuItem("Analog 1", new System.EventHandler(this.menuItemAnalog_Click));
+            this.menuItemAnalog2 = new System.Windows.Forms.MenuItem("Analog 2", new System.EventHandler(this.menuItemAnalog_Click));
+            this.menuItemAnalog3 = new System.Windows.Forms.MenuItem("Analog 3", new System.EventHandler(this.menuItemAnalog_Click));
+            this.menuItemAnalog4 = new System.Windows.Forms.MenuItem("Analog 4", new System.EventHandler(this.menuItemAnalog_Click));
+            this.menuItemAnalog5 = new System.Windows.Forms.MenuItem("Analog 5", new System.EventHandler(this.menuItemAnalog_Click));
+            this.menuItemAnalog6 = new System.Windows.Forms.MenuItem("Analog 6", new System.EventHandler(this.menuItemAnalog_Click));
+            this.menuItemAnalog7 = new System.Windows.Forms.MenuItem("Analog 7", new System.EventHandler(this.menuItemAnalog_Click));
+            this.menuItemAnalog8 = new System.Windows.Forms.MenuItem("Analog 8", new System.EventHandler(this.menuItemAnalog_Click));
+            this.menuItemSeperator1 = new System.Windows.Forms.MenuItem("-");
+            this.menuItemDial1 = new System.Windows.Forms.MenuItem("Dial 1", new System.EventHandler(this.menuItemDial_Click));
+            this.menuItemDial2 = new System.Windows.Forms.MenuItem("Dial 2", new System.EventHandler(this.menuItemDial_Click));
+            this.menuItemDial3 = new System.Windows.Forms.MenuItem("Dial 3", new System.EventHandler(this.menuItemDial_Click));
+            this.menuItemDial4 = new System.Windows.Forms.MenuItem("Dial 4", new System.EventHandler(this.menuItemDial_Click));
+            this.menuItemSeperator2 = new System.Windows.Forms.MenuItem("-");
+            this.menuItemOutput1 = new System.Windows.Forms.MenuItem("Output 1", new System.EventHandler(this.menuItemOutput_Click));
+            this.menuItemOutput2 = new System.Windows.Forms.MenuItem("Output 2", new System.EventHandler(this.menuItemOutput_Click));
+            this.menuItemOutput3 = new System.Windows.Forms.MenuItem("Output 3", new System.EventHandler(this.menuItemOutput_Click));
+            this.menuItemOutput4 = new System.Windows.Forms.MenuItem("Output 4", new System.EventHandler(this.menuItemOutput_Click));
+            this.menuItemSeperator3 = new System.Windows.Forms.MenuItem("-");
+            this.menuItemInput1 = new System.Windows.Forms.MenuItem("Input 1", new System.EventHandler(this.menuItemInput_Click));
+            this.menuItemInput2 = new System.Windows.Forms.MenuItem("Input 2", new System.EventHandler(this.menuItemInput_Click));
+            this.menuItemInput3 = new System.Windows.Forms.MenuItem("Input 3", new System.EventHandler(this.menuItemInput_Click));
+            this.menuItemInput4 = new System.Windows.Forms.MenuItem("Input 4", new System.EventHandler(this.menuItemInput_Click));
+            this.menuItemSeperator4 = new System.Windows.Forms.MenuItem("-");
+            this.menuItemTemperature = new System.Windows.Forms.MenuItem("Temperature", new System.EventHandler(this.menuItemTemperature_Click));
+            this.menuItemVoltage = new System.Windows.Forms.MenuItem("Voltage", new System.EventHandler(this.menuItemVoltage_Click));
+            this.contextMenuForm = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {
+                this.menuItemAnalog1, this.menuItemAnalog2, this.menuItemAnalog3, this.menuItemAnalog4,
+                this.menuItemAnalog5, this.menuItemAnalog6, this.menuItemAnalog7, this.menuItemAnalog8,
+                this.menuItemSeperator1,
+                this.menuItemDial1, this.menuItemDial2, this.menuItemDial3, this.menuItemDial4,
+                this.menuItemSeperator2,
+                this.menuItemOutput1, this.menuItemOutput2, this.menuItemOutput3, this.menuItemOutput4,
+                this.menuItemSeperator3,
+                this.menuItemInput1, this.menuItemInput2, this.menuItemInput3, this.menuItemInput4,
+                this.menuItemSeperator4,
+                this.menuItemTemperature, this.menuItemVoltage});
+            // Everything starts shown.
+            foreach (System.Windows.Forms.MenuItem item in this.contextMenuForm.MenuItems)
+                item.Checked = (item.Text != "-");
+
+            this.menuItemGaugeMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemGaugeHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemGaugeHide_Click));
+            this.menuItemGaugeConfigure = new System.Windows.Forms.MenuItem("Configure", new System.EventHandler(this.menuItemGaugeConfigure_Click));
+            this.contextMenuGauge = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemGaugeMove, this.menuItemGaugeHide, this.menuItemGaugeConfigure});
+            this.menuItemMeterMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemMeterHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemMeterHide_Click));
+            this.menuItemMeterConfigure = new System.Windows.Forms.MenuItem("Configure", new System.EventHandler(this.menuItemMeterConfigure_Click));
+            this.contextMenuMeter = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemMeterMove, this.menuItemMeterHide, this.menuItemMeterConfigure});
+            this.menuItemBargraphMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemBargraphHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemBargraphHide_Click));
+            this.menuItemBargraphConfigure = new System.Windows.Forms.MenuItem("Configure", new System.EventHandler(this.menuItemLevelConfigure_Click));
+            this.contextMenuLevel = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemBargraphMove, this.menuItemBargraphHide, this.menuItemBargraphConfigure});
+            this.menuItemRotaryMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemRotaryHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemRotaryHide_Click));
+            this.menuItemRotaryConfigure = new System.Windows.Forms.MenuItem("Configure", new System.EventHandler(this.menuItemRotaryConfigure_Click));
+            this.contextMenuRotary = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemRotaryMove, this.menuItemRotaryHide, this.menuItemRotaryConfigure});
+            this.menuItemSwitchMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemSwitchHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemSwitchHide_Click));
+            this.menuItemSwitchConfigure = new System.Windows.Forms.MenuItem("Configure", new System.EventHandler(this.menuItemSwitchConfigure_Click));
+            this.contextMenuSwitch = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemSwitchMove, this.menuItemSwitchHide, this.menuItemSwitchConfigure});
+            this.menuItemLedMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemLedHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemLedHide_Click));
+            this.menuItemLedConfigure = new System.Windows.Forms.MenuItem("Configure", new System.EventHandler(this.menuItemLedConfigure_Click));
+            this.contextMenuLed = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemLedMove, this.menuItemLedHide, this.menuItemLedConfigure});
+            this.menuItemDialMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemDialHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemDialHide_Click));
+            this.menuItemDialConfigure = new System.Windows.Forms.MenuItem("Configure", new System.EventHandler(this.menuItemDialConfigure_Click));
+            this.contextMenuDial = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemDialMove, this.menuItemDialHide, this.menuItemDialConfigure});
+            this.menuItemKnobMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemKnobHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemKnobHide_Click));
+            this.menuItemKnobConfigure = new System.Windows.Forms.MenuItem("Configure", new System.EventHandler(this.menuItemKnobConfigure_Click));
+            this.contextMenuKnob = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemKnobMove, this.menuItemKnobHide, this.menuItemKnobConfigure});
+            this.menuItemThermometerMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemThermometerHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemThermometerHide_Click));
+            this.contextMenuThermometer = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemThermometerMove, this.menuItemThermometerHide});
+            this.menuItemVoltmeterMove = new System.Windows.Forms.MenuItem("Move", new System.EventHandler(this.menuItemMove_Click));
+            this.menuItemVoltmeterHide = new System.Windows.Forms.MenuItem("Hide", new System.EventHandler(this.menuItemVoltmeterHide_Click));
+            this.contextMenuVoltmeter = new System.Windows.Forms.ContextMenu(new System.Windows.Forms.MenuItem[] {this.menuItemVoltmeterMove, this.menuItemVoltmeterHide});
+
+            this.timerUpdate = new System.Timers.Timer(3000);
+            this.timerRetry = new System.Timers.Timer(500);
+            this.timerDebounce = new System.Timers.Timer(200);
+            this.update_interval = 3000;
+            this.timerUpdate.SynchronizingObject = this;
+            this.timerRetry.SynchronizingObject = this;
+            this.timerDebounce.SynchronizingObject = this;
+            this.timerUpdate.Elapsed += new System.Timers.ElapsedEventHandler(this.timerUpdate_Tick);
+            this.timerRetry.Elapsed += new System.Timers.ElapsedEventHandler(this.timerRetry_Tick);
+            this.timerDebounce.Elapsed += new System.Timers.ElapsedEventHandler(this.timerDebounce_Tick);
+            this.components.Add(this.timerUpdate);
+            this.components.Add(this.timerRetry);
+            this.components.Add(this.timerDebounce);
+
+            this.SuspendLayout();
+            this.myGauge = new MyGauge[8];
+            this.myMeter = new MyMeter[8];
+            this.myLevel = new MyLevel[8];
+            this.myRotary = new MyRotary[8];
+            for (int i = 0; i < 8; i++) {
+                this.myGauge[i] = new MyGauge();
+                this.myGauge[i].Name = "myGauge";
+                this.myGauge[i].Size = new Size(100, 100);
+                this.myGauge[i].ContextMenu = this.contextMenuGauge;
+                this.myMeter[i] = new MyMeter();
+                this.myMeter[i].Name = "myMeter";
+                this.myMeter[i].Size = new Size(100, 50);
+                this.myMeter[i].ContextMenu = this.contextMenuMeter;
+                this.myLevel[i] = new MyLevel();
+                this.myLevel[i].Name = "myLevel";
+                this.myLevel[i].Size = new Size(100, 48);
+                this.myLevel[i].ContextMenu = this.contextMenuLevel;
+                this.myRotary[i] = new MyRotary();
+                this.myRotary[i].Name = "myRotary";
+                this.myRotary[i].Size = new Size(100, 100);
+                this.myRotary[i].ContextMenu = this.contextMenuRotary;
+                this.myMeter[i].Visible = this.myMeter[i].Enabled = false;
+                this.myLevel[i].Visible = this.myLevel[i].Enabled = false;
+                this.myRotary[i].Visible = this.myRotary[i].Enabled = false;
+                this.myGauge[i].Tag = this.myMeter[i].Tag = this.myLevel[i].Tag = this.myRotary[i].Tag = i.ToString();
+                this.Controls.AddRange(new Control[] {this.myGauge[i], this.myMeter[i], this.myLevel[i], this.myRotary[i]});
+            }
+
+            this.myDial = new MyDial[4];
+            this.myKnob = new MyKnob[4];
+            this.led = new Led[4];
+            this.rocker = new Rocker[4];
+            for (int i = 0; i < 4; i++) {
+                this.myDial[i] = new MyDial();
+                this.myDial[i].Name = "dial";
+                this.myDial[i].Size = new Size(100, 100);
+                this.myDial[i].ContextMenu = this.contextMenuDial;
+                this.myDial[i].ValueChanged += new System.EventHandler(this.outputValuesChanged);
+                this.myKnob[i] = new MyKnob();
+                this.myKnob[i].Name = "myKnob";
+                this.myKnob[i].Size = new Size(100, 100);
+                this.myKnob[i].ContextMenu = this.contextMenuKnob;
+                this.myKnob[i].ValueChanged += new System.EventHandler(this.outputValuesChanged);
+                this.myKnob[i].Visible = this.myKnob[i].Enabled = false;
+                this.led[i] = new Led();
+                this.led[i].Name = "led";
+                this.led[i].Size = new Size(60, 20);
+                this.led[i].ContextMenu = this.contextMenuLed;
+                this.rocker[i] = new Rocker();
+                this.rocker[i].Name = "rocker";
+                this.rocker[i].Size = new Size(40, 60);
+                this.rocker[i].ContextMenu = this.contextMenuSwitch;
+                this.rocker[i].CheckedChanged += new System.EventHandler(this.outputValuesChanged);
+                this.myDial[i].Tag = this.myKnob[i].Tag = this.led[i].Tag = this.rocker[i].Tag = i.ToString();
+                this.Controls.AddRange(new Control[] {this.myDial[i], this.myKnob[i], this.led[i], this.rocker[i]});
+            }
+
+            this.thermometer = new Thermometer();
+            this.thermometer.Name = "thermometer";
+            this.thermometer.Size = new Size(40, 120);
+            this.thermometer.ContextMenu = this.contextMenuThermometer;
+            // The voltmeter is given volts through ScaledValue: 0 to 20 V in steps of 0.01 V.
+            this.voltmeter = new MyMeter();
+            this.voltmeter.Name = "voltmeter";
+            this.voltmeter.Size = new Size(120, 60);
+            this.voltmeter.Maximum = 2000;
+            this.voltmeter.ScaledMaximum = 20;
+            this.voltmeter.ScalePrecision = 2;
+            this.voltmeter.Text = "Volts";
+            this.voltmeter.ContextMenu = this.contextMenuVoltmeter;
+            this.Controls.Add(this.thermometer);
+            this.Controls.Add(this.voltmeter);
+
+            this.ContextMenu = this.contextMenuForm;
+            this.Name = "Site1Control";
+            this.Resize += new System.EventHandler(this.Site1_Resize);
+            this.ClientSize = new Size(800, 600);
+            this.ResumeLayout(false);
+        }
+        #endregion
+
 
         protected override void Dispose( bool disposing ) {
             if (disposing && components != null)
@@ -689,12 +879,12 @@ namespace Site1 {
                 array = str.Split(token);
 
                 // Check if DAC values have changed because of the web remote.
-                if (Convert.ToInt32(array[0]) == myDial[0].Value && Convert.ToInt32(array[1]) == myDial[1].Value && 
-                    Convert.ToInt32(array[2]) == myDial[2].Value && Convert.ToInt32(array[3]) == myDial[3].Value) {
+                if (Convert.ToInt32(array[0]) == DAC0 && Convert.ToInt32(array[1]) == DAC1 && 
+                    Convert.ToInt32(array[2]) == DAC2 && Convert.ToInt32(array[3]) == DAC3) {
                     //  Check if toggle switches have changed because of the web remote.
                     if (array[4][0] == (TOGGLE0 ? 'Y' : 'N') && array[5][0] == (TOGGLE1 ? 'Y' : 'N') &&
                         array[6][0] == (TOGGLE2 ? 'Y' : 'N') && array[7][0] == (TOGGLE3 ? 'Y' : 'N')) {
-                        // Reached only when all four DAC fields equal the dials' Value and all
+                        // Reached only when all four DAC fields equal DAC0..DAC3 and all
                         // four toggles match the rockers. Stopping the retry timer ends the resend
                         // cycle for this poll, and the update timer is restarted. When anything
                         // differs, neither timer is touched here. The retry timer keeps running
