@@ -278,7 +278,7 @@ namespace Site1 {
             this.timerUpdate = new System.Timers.Timer(3000);
             this.timerRetry = new System.Timers.Timer(500);
             this.timerDebounce = new System.Timers.Timer(200);
-            this.update_interval = 3000;
+            this.update_interval = (int) this.timerUpdate.Interval;
             this.timerUpdate.SynchronizingObject = this;
             this.timerRetry.SynchronizingObject = this;
             this.timerDebounce.SynchronizingObject = this;
