@@ -23,7 +23,7 @@ namespace NineRays.Win.Widgets
         /// <summary>The reading in scaled units, turned into counts of Maximum.</summary>
         public double ScaledValue
         {
-            get { return ScaledMinimum + (ScaledMaximum - ScaledMinimum) * Value / Maximum; }
+            get { return ScaledAt(Value); }
             set { Value = (int) Math.Round((value - ScaledMinimum) / (ScaledMaximum - ScaledMinimum) * Maximum); }
         }
     }
