@@ -137,7 +137,7 @@ namespace Site1.Tests
                 h.Site.Online = true;
                 h.Site.DisplayData(h.Reply());
                 // A click on switch 1, and one at the right of knob 2, three quarters up its scale.
-                Reach.Call(h.Get<Rocker[]>("rocker")[0], "OnClick", System.EventArgs.Empty);
+                Reach.Call(h.Get<Rocker[]>("rocker")[0], "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 20, 30, 0));
                 Reach.Call(h.Get<MyKnob[]>("myKnob")[1], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 100, 50, 0));
                 Host.Pump(() => h.Packets.Count > 1, 3000);
                 Assert.Equal("256,853,768,128,True,True,False,False", h.Packets[1]);
