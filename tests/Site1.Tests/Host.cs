@@ -108,8 +108,11 @@ namespace Site1.Tests
     {
         const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
-        public static T Field<T>(object o, string name) { return (T) o.GetType().GetField(name, Any).GetValue(o); }
+        // A private member of a base class is found on that class only.
+        static T Find<T>(Type type, Func<Type, T> get) where T : class { return get(type) ?? Find(type.BaseType, get); }
 
-        public static object Call(object o, string name, params object[] args) { return o.GetType().GetMethod(name, Any).Invoke(o, args); }
+        public static T Field<T>(object o, string name) { return (T) Find(o.GetType(), t => t.GetField(name, Any)).GetValue(o); }
+
+        public static object Call(object o, string name, params object[] args) { return Find(o.GetType(), t => t.GetMethod(name, Any)).Invoke(o, args); }
     }
 }
