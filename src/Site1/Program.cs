@@ -560,10 +560,10 @@ namespace Site1
             point5 = new System.Drawing.Point();
             point3 = this.labelLargeTicks.Location;
             point2 = point3;
-            point = this.labelMaximum.Location;
+            point = this.groupBoxStyle.Location;
             point4 = point;
-            // Centring here uses labelMaximum's X (0x198) rather than groupBoxStyle's. With width
-            // 200: x = (0x198 - 200) / 2 = 104.
+            // Centres the widget left of groupBoxStyle and above labelLargeTicks, as the Size
+            // property does. With width 200: x = (0x130 - 200) / 2 = 52.
             point5 = new System.Drawing.Point((point4.X - width) / 2, (point2.Y - width) / 2);
             this.myDial.Location = point5;
             size5 = this.myDial.Size;
