@@ -238,6 +238,7 @@ public class MyRotary : UserControl
 			// 1 keeps the whole frame inside the client area.
 			Rectangle rectangle = Rectangle.Inflate(base.ClientRectangle, -1, -1);
 			graphics.DrawRectangle(pen, rectangle);
+			pen.Dispose();
 		}
 	}
 }
