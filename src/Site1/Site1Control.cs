@@ -1117,14 +1117,14 @@ namespace Site1 {
                 if (controlPointer.Name.ToString().Equals("dial")) {
                     tmp8 = (MyDial) controlPointer;
                     i    = Convert.ToInt32(tmp8.Tag.ToString());
-                    dialHome[i].X  = e.X * 800 / this.Width + tmp8.Width / 2;
-                    dialHome[i].Y  = e.Y * 600 / this.Height + tmp8.Height / 2;
+                    dialHome[i].X  = (e.X + tmp8.Width / 2) * 800 / this.Width;
+                    dialHome[i].Y  = (e.Y + tmp8.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("myKnob")) {
                     tmp7 = (MyKnob) controlPointer;
                     i    = Convert.ToInt32(tmp7.Tag.ToString());
-                    dialHome[i].X  = e.X * 800 / this.Width + tmp7.Width / 2;
-                    dialHome[i].Y  = e.Y * 600 / this.Height + tmp7.Height / 2;
+                    dialHome[i].X  = (e.X + tmp7.Width / 2) * 800 / this.Width;
+                    dialHome[i].Y  = (e.Y + tmp7.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("led")) {
                     tmp5 = (Led)controlPointer;
@@ -1142,8 +1142,8 @@ namespace Site1 {
                 else if (controlPointer.Name.ToString().Equals("myGauge")) {
                     tmp4 = (MyGauge) controlPointer;
                     i    = Convert.ToInt32(tmp4.Tag.ToString());
-                    gaugeHome[i].X  = e.X * 800 / this.Width + tmp4.Width / 2;
-                    gaugeHome[i].Y  = e.Y * 600 / this.Height + tmp4.Height / 2;
+                    gaugeHome[i].X  = (e.X + tmp4.Width / 2) * 800 / this.Width;
+                    gaugeHome[i].Y  = (e.Y + tmp4.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("myMeter")) {
                     tmp3 = (MyMeter) controlPointer;
