@@ -1235,6 +1235,7 @@ namespace Site1 {
                 myKnob[i].Invalidate();
             }
             tmp5.Close();
+            tmp5.Dispose();
         }
 
         /// <summary>
@@ -1341,6 +1342,7 @@ namespace Site1 {
                 myRotary[i].Invalidate();
             }
             tmp6.Close();
+            tmp6.Dispose();
         }
 
         /// <summary>
@@ -1391,6 +1393,7 @@ namespace Site1 {
                 led[i].Size  = tmp.led.Size;
             }
             tmp.Close();
+            tmp.Dispose();
         }
 
         private void menuItemSwitchConfigure_Click(object sender, System.EventArgs e) {
@@ -1405,6 +1408,7 @@ namespace Site1 {
                 rocker[i].Size  = tmp.rocker.Size;
             }
             tmp.Close();
+            tmp.Dispose();
         }
 
         /// <summary>
