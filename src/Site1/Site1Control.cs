@@ -1542,15 +1542,9 @@ namespace Site1 {
             }
             else {
                 timerRetry.Stop();
-                // Writes the field directly instead of going through the Online setter. Context
-                // menus therefore stay in their online state, and only the retry timer is stopped
-                // here. Status 0 is raised with the timer's event args.
-                m_online = false;
-                m_status = 0;
-
-                // Indicate site timed out on error.
-                if (StatusChanged != null)
-                    StatusChanged(this, e);
+                // Goes offline through the Online setter: it stops the timers, brings the context
+                // menus back, sets status 0 and raises StatusChanged to show the site timed out.
+                Online = false;
             }
         }
 
