@@ -886,14 +886,15 @@ namespace Site1 {
                         array[6][0] == (TOGGLE2 ? 'Y' : 'N') && array[7][0] == (TOGGLE3 ? 'Y' : 'N')) {
                         // Reached only when all four DAC fields equal DAC0..DAC3 and all
                         // four toggles match the rockers. Stopping the retry timer ends the resend
-                        // cycle for this poll, and the update timer is restarted. When anything
-                        // differs, neither timer is touched here. The retry timer keeps running
-                        // and resends at its next tick until the site reports the same outputs or
-                        // the countdown runs out.
+                        // cycle for this poll, and the update timer is restarted while online.
+                        // When anything differs, neither timer is touched here. The retry timer
+                        // keeps running and resends at its next tick until the site reports the
+                        // same outputs or the countdown runs out.
                         timerUpdate.Stop();
                         timerRetry.Stop();
 
-                        timerUpdate.Start();        // Everything matched. Restart update timer.
+                        if (m_online)
+                            timerUpdate.Start();    // Everything matched. Restart update timer.
                     }
                 }
 
