@@ -37,25 +37,22 @@ namespace Site1
         private System.ComponentModel.Container components = null;
         public DialCalForm()
         {
-            int[] c = null;
             InitializeComponent();
             int i;
 
             int[] colors = new int[0x10];
-            colors.Initialize();
-            c = colors; c[0] = 0; c[1] = 0; c[2] = 0; c[3] = 0; c[4] = 0; c[5] = 0; c[6] = 0; c[7] = 0; c[8] = 0; c[9] = 0; c[10] = 0; c[11] = 0; c[12] = 0; c[13] = 0; c[14] = 0; c[15] = 0;
             // ColorDialog.CustomColors takes 0x00BBGGRR values while ToArgb gives 0xAARRGGBB, so
             // red and blue swap and alpha is dropped. For example, ARGB 0xFF112233 becomes
             // 0x00332211.
-            c[0] = (System.Drawing.SystemColors.Control.ToArgb() & 0xff) << 16;
-            c[0] = c[0] + (System.Drawing.SystemColors.Control.ToArgb() & 0xff00);
-            c[0] = c[0] + ((System.Drawing.SystemColors.Control.ToArgb() & 0xff0000) >> 16);
+            colors[0] = (System.Drawing.SystemColors.Control.ToArgb() & 0xff) << 16;
+            colors[0] = colors[0] + (System.Drawing.SystemColors.Control.ToArgb() & 0xff00);
+            colors[0] = colors[0] + ((System.Drawing.SystemColors.Control.ToArgb() & 0xff0000) >> 16);
             // All sixteen custom colour slots start as the form's Control colour.
             for (i = 1; i < 16; i++)
             {
-                c[i] = c[0];
+                colors[i] = colors[0];
             }
-            this.colorDialog.CustomColors = c;
+            this.colorDialog.CustomColors = colors;
         }
 
         protected override void Dispose(bool disposing)
@@ -71,8 +68,7 @@ namespace Site1
         {
             get
             {
-                DialStyle style = m_style;
-                return style;
+                return m_style;
             }
             set
             {
@@ -94,8 +90,7 @@ namespace Site1
         {
             get
             {
-                bool flag = this.checkBoxBevel.Checked;
-                return flag;
+                return this.checkBoxBevel.Checked;
             }
             set
             {
@@ -118,38 +113,24 @@ namespace Site1
         {
             get
             {
-                System.Drawing.Color backColor;
-                System.Drawing.Color color = this.myDial.BackColor;
-                backColor = color;
-                System.Drawing.Color c = backColor;
-                return c;
+                return this.myDial.BackColor;
             }
             set
             {
-                System.Drawing.Color backColor;
-                System.Drawing.Color c = value;
-                this.myDial.BackColor = c;
-                backColor = value;
-                this.myKnob.BackColor = backColor;
+                this.myDial.BackColor = value;
+                this.myKnob.BackColor = value;
             }
         }
         public System.Drawing.Color DialColor
         {
             get
             {
-                System.Drawing.Color dialColor;
-                System.Drawing.Color color = this.myDial.DialColor;
-                dialColor = color;
-                System.Drawing.Color c = dialColor;
-                return c;
+                return this.myDial.DialColor;
             }
             set
             {
-                System.Drawing.Color dialColor;
-                System.Drawing.Color c = value;
-                this.myDial.DialColor = c;
-                dialColor = value;
-                this.myKnob.DialColor = dialColor;
+                this.myDial.DialColor = value;
+                this.myKnob.DialColor = value;
             }
         }
 
@@ -157,8 +138,7 @@ namespace Site1
         {
             get
             {
-                string str = this.textBoxName.Text;
-                return str;
+                return this.textBoxName.Text;
             }
             set
             {
@@ -172,8 +152,7 @@ namespace Site1
         {
             get
             {
-                int largeTicks = this.myDial.LargeTicks;
-                return largeTicks;
+                return this.myDial.LargeTicks;
             }
             set
             {
@@ -185,8 +164,7 @@ namespace Site1
         {
             get
             {
-                int smallTicks = this.myDial.SmallTicks;
-                return smallTicks;
+                return this.myDial.SmallTicks;
             }
             set
             {
@@ -198,45 +176,36 @@ namespace Site1
         {
             get
             {
-                double scaledMaximum = this.myDial.ScaledMaximum;
-                return scaledMaximum;
+                return this.myDial.ScaledMaximum;
             }
             set
             {
-                string str = null;
                 this.myDial.ScaledMaximum = value;
                 this.myKnob.ScaledMaximum = value;
-                int scalePrecision = this.myDial.ScalePrecision;
                 // Formats with the dial's current precision, so ScalePrecision should be set
                 // before this property for the box to show the intended decimals. With precision
                 // 1, 12.345 shows as "12.3".
-                str = "F" + scalePrecision;
-                this.textBoxMaximum.Text = value.ToString(str);
+                this.textBoxMaximum.Text = value.ToString("F" + this.myDial.ScalePrecision);
             }
         }
         public double ScaledMinimum
         {
             get
             {
-                double scaledMinimum = this.myDial.ScaledMinimum;
-                return scaledMinimum;
+                return this.myDial.ScaledMinimum;
             }
             set
             {
-                string str = null;
                 this.myDial.ScaledMinimum = value;
                 this.myKnob.ScaledMinimum = value;
-                int scalePrecision = this.myDial.ScalePrecision;
-                str = "F" + scalePrecision;
-                this.textBoxMinimum.Text = value.ToString(str);
+                this.textBoxMinimum.Text = value.ToString("F" + this.myDial.ScalePrecision);
             }
         }
         public int ScalePrecision
         {
             get
             {
-                int scalePrecision = this.myDial.ScalePrecision;
-                return scalePrecision;
+                return this.myDial.ScalePrecision;
             }
             set
             {
@@ -248,8 +217,7 @@ namespace Site1
         {
             get
             {
-                bool flag = this.checkBoxShowValue.Checked;
-                return flag;
+                return this.checkBoxShowValue.Checked;
             }
             set
             {
@@ -263,8 +231,7 @@ namespace Site1
             {
                 // Returns the dial's width. The dial is always square and the knob copies its
                 // size.
-                int width = this.myDial.Width;
-                return width;
+                return this.myDial.Width;
             }
             set
             {
@@ -277,31 +244,14 @@ namespace Site1
                 {
                     value = 0x100;
                 }
-                System.Drawing.Point location;
-                System.Drawing.Point point;
-                System.Drawing.Size size2;
-                System.Drawing.Point point2;
-                System.Drawing.Point point3;
-                System.Drawing.Point point5;
-                System.Drawing.Size size5;
-                System.Drawing.Size size7;
-                size7 = new System.Drawing.Size(value, value);
-                this.myDial.Size = size7;
-                point5 = new System.Drawing.Point();
-                point2 = this.labelLargeTicks.Location;
-                point3 = this.groupBoxStyle.Location;
+                this.myDial.Size = new System.Drawing.Size(value, value);
                 // Centres the widget in the space left of groupBoxStyle and above labelLargeTicks.
                 // With value 200: x = (0x130 - 200) / 2 = 52 and y = (0x10a - 200) / 2 = 33.
-                point5 = new System.Drawing.Point((point3.X - value) / 2, (point2.Y - value) / 2);
-                this.myDial.Location = point5;
-                size5 = this.myDial.Size;
-                size2 = size5;
+                this.myDial.Location = new System.Drawing.Point((this.groupBoxStyle.Location.X - value) / 2, (this.labelLargeTicks.Location.Y - value) / 2);
                 // The knob always gets the dial's size and location, so the hidden widget matches
                 // when the style changes.
-                this.myKnob.Size = size2;
-                point = this.myDial.Location;
-                location = point;
-                this.myKnob.Location = location;
+                this.myKnob.Size = this.myDial.Size;
+                this.myKnob.Location = this.myDial.Location;
             }
         }
 
@@ -546,32 +496,12 @@ namespace Site1
             {
                 width += 4;
             }
-            System.Drawing.Point location;
-            System.Drawing.Point point;
-            System.Drawing.Size size2;
-            System.Drawing.Point point2;
-            System.Drawing.Point point3;
-            System.Drawing.Point point4;
-            System.Drawing.Point point5;
-            System.Drawing.Size size5;
-            System.Drawing.Size size6;
-            size6 = new System.Drawing.Size(width, width);
-            this.myDial.Size = size6;
-            point5 = new System.Drawing.Point();
-            point3 = this.labelLargeTicks.Location;
-            point2 = point3;
-            point = this.groupBoxStyle.Location;
-            point4 = point;
+            this.myDial.Size = new System.Drawing.Size(width, width);
             // Centres the widget left of groupBoxStyle and above labelLargeTicks, as the Size
             // property does. With width 200: x = (0x130 - 200) / 2 = 52.
-            point5 = new System.Drawing.Point((point4.X - width) / 2, (point2.Y - width) / 2);
-            this.myDial.Location = point5;
-            size5 = this.myDial.Size;
-            size2 = size5;
-            this.myKnob.Size = size2;
-            point = this.myDial.Location;
-            location = point;
-            this.myKnob.Location = location;
+            this.myDial.Location = new System.Drawing.Point((this.groupBoxStyle.Location.X - width) / 2, (this.labelLargeTicks.Location.Y - width) / 2);
+            this.myKnob.Size = this.myDial.Size;
+            this.myKnob.Location = this.myDial.Location;
             // Resetting to 5 keeps the thumb at rest, so every click compares against 5 again.
             e.NewValue = 5;
         }
@@ -581,52 +511,39 @@ namespace Site1
             // Large ticks never drop below 2 through this control. Increases have no upper bound.
             if ((e.NewValue > 5) && (this.myDial.LargeTicks != 2))
             {
-                int largeTicks;
-                int num2 = this.myDial.LargeTicks;
                 // The dial and knob each step from their own count, so they only stay equal if
                 // they started equal.
-                this.myDial.LargeTicks = num2 - 1;
-                largeTicks = this.myKnob.LargeTicks;
-                this.myKnob.LargeTicks = largeTicks - 1;
+                this.myDial.LargeTicks = this.myDial.LargeTicks - 1;
+                this.myKnob.LargeTicks = this.myKnob.LargeTicks - 1;
             }
             if (e.NewValue < 5)
             {
-                int num3 = this.myDial.LargeTicks;
-                this.myDial.LargeTicks = num3 + 1;
-                int num1 = this.myKnob.LargeTicks;
-                this.myKnob.LargeTicks = num1 + 1;
+                this.myDial.LargeTicks = this.myDial.LargeTicks + 1;
+                this.myKnob.LargeTicks = this.myKnob.LargeTicks + 1;
             }
             e.NewValue = 5;
         }
 
         private void vScrollBarPrecision_Scroll(object sender, ScrollEventArgs e)
         {
-            string str = null;
             // Precision stops at 0 and has no upper bound.
             if ((e.NewValue > 5) && (this.myDial.ScalePrecision != 0))
             {
-                int num2 = this.myDial.ScalePrecision;
-                this.myDial.ScalePrecision = num2 - 1;
-                int scalePrecision = this.myKnob.ScalePrecision;
-                this.myKnob.ScalePrecision = scalePrecision - 1;
+                this.myDial.ScalePrecision = this.myDial.ScalePrecision - 1;
+                this.myKnob.ScalePrecision = this.myKnob.ScalePrecision - 1;
             }
             if (e.NewValue < 5)
             {
-                int precision = this.myDial.ScalePrecision;
-                this.myDial.ScalePrecision = precision + 1;
-                int num1 = this.myKnob.ScalePrecision;
-                this.myKnob.ScalePrecision = num1 + 1;
+                this.myDial.ScalePrecision = this.myDial.ScalePrecision + 1;
+                this.myKnob.ScalePrecision = this.myKnob.ScalePrecision + 1;
             }
             e.NewValue = 5;
             // Both limit boxes are reformatted to the new precision. With precision 2, "3.14159"
             // becomes "3.14". Both boxes must hold text Convert.ToSingle can parse in the current
             // culture.
-            int num4 = this.myDial.ScalePrecision;
-            str = "F" + num4;
-            float num6 = Convert.ToSingle(this.textBoxMinimum.Text);
-            this.textBoxMinimum.Text = num6.ToString(str);
-            float num5 = Convert.ToSingle(this.textBoxMaximum.Text);
-            this.textBoxMaximum.Text = num5.ToString(str);
+            string format = "F" + this.myDial.ScalePrecision;
+            this.textBoxMinimum.Text = Convert.ToSingle(this.textBoxMinimum.Text).ToString(format);
+            this.textBoxMaximum.Text = Convert.ToSingle(this.textBoxMaximum.Text).ToString(format);
         }
 
         private void vScrollBarSmallTicks_Scroll(object sender, ScrollEventArgs e)
@@ -634,18 +551,13 @@ namespace Site1
             // Small ticks stop at 0.
             if ((e.NewValue > 5) && (this.myDial.SmallTicks != 0))
             {
-                int smallTicks;
-                int num2 = this.myDial.SmallTicks;
-                this.myDial.SmallTicks = num2 - 1;
-                smallTicks = this.myKnob.SmallTicks;
-                this.myKnob.SmallTicks = smallTicks - 1;
+                this.myDial.SmallTicks = this.myDial.SmallTicks - 1;
+                this.myKnob.SmallTicks = this.myKnob.SmallTicks - 1;
             }
             if (e.NewValue < 5)
             {
-                int num3 = this.myDial.SmallTicks;
-                this.myDial.SmallTicks = num3 + 1;
-                int num1 = this.myKnob.SmallTicks;
-                this.myKnob.SmallTicks = num1 + 1;
+                this.myDial.SmallTicks = this.myDial.SmallTicks + 1;
+                this.myKnob.SmallTicks = this.myKnob.SmallTicks + 1;
             }
             e.NewValue = 5;
         }
@@ -658,30 +570,24 @@ namespace Site1
 
         private void textBoxFloat_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            TextBox all = null;
-            OverflowException exception2 = null;
-            FormatException exception = null;
-            exception2 = null;
-            all = sender as TextBox;
+            TextBox textBox = sender as TextBox;
             try
             {
                 // The parse only checks the text. Format and overflow errors cancel validation,
                 // which keeps focus in the box, select its text and show the message.
-                float num2 = Convert.ToSingle(all.Text);
+                Convert.ToSingle(textBox.Text);
             }
-            catch (FormatException exception1)
+            catch (FormatException exception)
             {
-                exception = exception1;
                 e.Cancel = true;
-                all.Select(0, all.Text.Length);
-                this.errorProvider1.SetError(all, exception.Message);
+                textBox.Select(0, textBox.Text.Length);
+                this.errorProvider1.SetError(textBox, exception.Message);
             }
-            catch (OverflowException exception3)
+            catch (OverflowException exception)
             {
-                exception2 = exception3;
                 e.Cancel = true;
-                all.Select(0, all.Text.Length);
-                this.errorProvider1.SetError(all, exception2.Message);
+                textBox.Select(0, textBox.Text.Length);
+                this.errorProvider1.SetError(textBox, exception.Message);
             }
             if (e.Cancel)
             {
@@ -692,20 +598,18 @@ namespace Site1
             if (Convert.ToSingle(this.textBoxMaximum.Text) == Convert.ToSingle(this.textBoxMinimum.Text))
             {
                 e.Cancel = true;
-                all.Select(0, all.Text.Length);
-                this.errorProvider1.SetError(all, "Minimum and Maximum must be different");
+                textBox.Select(0, textBox.Text.Length);
+                this.errorProvider1.SetError(textBox, "Minimum and Maximum must be different");
             }
         }
 
         private void textBoxMinMax_Validated(object sender, EventArgs e)
         {
-            TextBox all = null;
-            all = sender as TextBox;
-            this.errorProvider1.SetError(all, "");
+            TextBox textBox = sender as TextBox;
+            this.errorProvider1.SetError(textBox, "");
             // Rewrites the box in default float formatting, dropping the "F" precision format. For
             // example, "5.00" becomes "5".
-            float num2 = Convert.ToSingle(all.Text);
-            all.Text = num2.ToString();
+            textBox.Text = Convert.ToSingle(textBox.Text).ToString();
             // Both limits are re-read because either box may be the one just validated.
             this.myDial.ScaledMinimum = Convert.ToSingle(this.textBoxMinimum.Text);
             this.myDial.ScaledMaximum = Convert.ToSingle(this.textBoxMaximum.Text);
@@ -734,51 +638,21 @@ namespace Site1
 
         private void buttonDialColor_Clicked(object sender, EventArgs e)
         {
-            System.Drawing.Color color;
-            System.Drawing.Color color2;
-            System.Drawing.Color color3;
-            System.Drawing.Color color4;
-            System.Drawing.Color color5;
-            System.Drawing.Color dialColor;
-            color5 = this.myDial.DialColor;
-            dialColor = color5;
-            color4 = dialColor;
-            this.colorDialog.Color = color4;
+            this.colorDialog.Color = this.myDial.DialColor;
             if (this.colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                color3 = this.colorDialog.Color;
-                color2 = color3;
-                color = color2;
-                this.myDial.DialColor = color;
-                color3 = this.colorDialog.Color;
-                color2 = color3;
-                color = color2;
-                this.myKnob.DialColor = color;
+                this.myDial.DialColor = this.colorDialog.Color;
+                this.myKnob.DialColor = this.colorDialog.Color;
             }
         }
 
         private void buttonBackColor_Clicked(object sender, EventArgs e)
         {
-            System.Drawing.Color color;
-            System.Drawing.Color color2;
-            System.Drawing.Color color3;
-            System.Drawing.Color color4;
-            System.Drawing.Color color5;
-            System.Drawing.Color backColor;
-            color5 = this.myDial.BackColor;
-            backColor = color5;
-            color4 = backColor;
-            this.colorDialog.Color = color4;
+            this.colorDialog.Color = this.myDial.BackColor;
             if (this.colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                color3 = this.colorDialog.Color;
-                color2 = color3;
-                color = color2;
-                this.myDial.BackColor = color;
-                color3 = this.colorDialog.Color;
-                color2 = color3;
-                color = color2;
-                this.myKnob.BackColor = color;
+                this.myDial.BackColor = this.colorDialog.Color;
+                this.myKnob.BackColor = this.colorDialog.Color;
             }
         }
         private void checkBoxShowValue_CheckedChanged(object sender, EventArgs e)
