@@ -570,24 +570,24 @@ namespace Site1
 
         private void textBoxFloat_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            TextBox textBox = sender as TextBox;
+            TextBox textbox = sender as TextBox;
             try
             {
                 // The parse only checks the text. Format and overflow errors cancel validation,
                 // which keeps focus in the box, select its text and show the message.
-                Convert.ToSingle(textBox.Text);
+                Convert.ToSingle(textbox.Text);
             }
             catch (FormatException exception)
             {
                 e.Cancel = true;
-                textBox.Select(0, textBox.Text.Length);
-                this.errorProvider1.SetError(textBox, exception.Message);
+                textbox.Select(0, textbox.Text.Length);
+                this.errorProvider1.SetError(textbox, exception.Message);
             }
             catch (OverflowException exception)
             {
                 e.Cancel = true;
-                textBox.Select(0, textBox.Text.Length);
-                this.errorProvider1.SetError(textBox, exception.Message);
+                textbox.Select(0, textbox.Text.Length);
+                this.errorProvider1.SetError(textbox, exception.Message);
             }
             if (e.Cancel)
             {
@@ -598,18 +598,18 @@ namespace Site1
             if (Convert.ToSingle(this.textBoxMaximum.Text) == Convert.ToSingle(this.textBoxMinimum.Text))
             {
                 e.Cancel = true;
-                textBox.Select(0, textBox.Text.Length);
-                this.errorProvider1.SetError(textBox, "Minimum and Maximum must be different");
+                textbox.Select(0, textbox.Text.Length);
+                this.errorProvider1.SetError(textbox, "Minimum and Maximum must be different");
             }
         }
 
         private void textBoxMinMax_Validated(object sender, EventArgs e)
         {
-            TextBox textBox = sender as TextBox;
-            this.errorProvider1.SetError(textBox, "");
+            TextBox textbox = sender as TextBox;
+            this.errorProvider1.SetError(textbox, "");
             // Rewrites the box in default float formatting, dropping the "F" precision format. For
             // example, "5.00" becomes "5".
-            textBox.Text = Convert.ToSingle(textBox.Text).ToString();
+            textbox.Text = Convert.ToSingle(textbox.Text).ToString();
             // Both limits are re-read because either box may be the one just validated.
             this.myDial.ScaledMinimum = Convert.ToSingle(this.textBoxMinimum.Text);
             this.myDial.ScaledMaximum = Convert.ToSingle(this.textBoxMaximum.Text);
