@@ -204,22 +204,14 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
     {
         get
         {
-            global::System.Drawing.Color nameless;
-            global::System.Drawing.Color color = this.myGauge.BackColor;
-            global::System.Drawing.Color color2 = color;
-            global::System.Drawing.Color color3 = color2;
-            nameless = color3;
-            return nameless;
+            return this.myGauge.BackColor;
 
         }
         set
         {
-            global::System.Drawing.Color backColor = value;
-            global::System.Drawing.Color color2 = value;
-            global::System.Drawing.Color color3 = value;
-            this.myGauge.BackColor = backColor;
-            this.myLevel.BackColor = color2;
-            this.myRotary.BackColor = color3;
+            this.myGauge.BackColor = value;
+            this.myLevel.BackColor = value;
+            this.myRotary.BackColor = value;
         }
     }
 
@@ -227,25 +219,16 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
     {
         get
         {
-            global::System.Drawing.Color nameless;
-            global::System.Drawing.Color dialColor = this.myGauge.DialColor;
-            global::System.Drawing.Color color2 = dialColor;
-            global::System.Drawing.Color color3 = color2;
-            nameless = color3;
-            return nameless;
+            return this.myGauge.DialColor;
 
         }
 
         set
         {
-            global::System.Drawing.Color dialColor = value;
-            global::System.Drawing.Color color2 = value;
-            global::System.Drawing.Color color3 = value;
-
-            this.myGauge.DialColor = dialColor;
+            this.myGauge.DialColor = value;
             // The meter's BackColor serves as its dial colour.
-            this.myMeter.BackColor = color2;
-            this.myRotary.DialColor = color3;
+            this.myMeter.BackColor = value;
+            this.myRotary.DialColor = value;
         }
     }
 
@@ -294,16 +277,13 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
         get { return this.myGauge.ScaledMaximum; }
         set
         {
-            string format = null;
             this.myGauge.ScaledMaximum = value;
             this.myMeter.ScaledMaximum = value;
             this.myLevel.ScaledMaximum = value;
             this.myRotary.ScaledMaximum = value;
             // The text uses the gauge's current ScalePrecision, so set ScalePrecision before the
             // limits. Example: precision 2 and 12.5 show "12.50".
-            int scalePrecision = this.myGauge.ScalePrecision;
-            format = "F" + scalePrecision;
-            this.textBoxMaximum.Text = value.ToString(format);
+            this.textBoxMaximum.Text = value.ToString("F" + this.myGauge.ScalePrecision);
 
         }
     }
@@ -313,16 +293,13 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
         get { return this.myGauge.ScaledMinimum; }
         set
         {
-            string format = null;
             this.myGauge.ScaledMinimum = value;
             this.myMeter.ScaledMinimum = value;
             this.myLevel.ScaledMinimum = value;
             this.myRotary.ScaledMinimum = value;
             // Same as ScaledMaximum: set ScalePrecision first for the text to show the right
             // decimals.
-            int scalePrecision = this.myGauge.ScalePrecision;
-            format = "F" + scalePrecision;
-            this.textBoxMinimum.Text = value.ToString(format);
+            this.textBoxMinimum.Text = value.ToString("F" + this.myGauge.ScalePrecision);
 
         }
     }
@@ -556,7 +533,7 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
         }
     }
 
-    protected override void Dispose([global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+    protected override void Dispose(bool disposing)
     {
         if (disposing && (this.components != null))
         {
@@ -1090,7 +1067,6 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
 
     private void vScrollBarPrecision_Scroll(object sender, global::System.Windows.Forms.ScrollEventArgs e)
     {
-        string format = null;
         // The precision floor is 0, with no upper bound, and only the gauge's value is checked.
         if (e.NewValue > 5 && this.myGauge.ScalePrecision != 0)
         {
@@ -1112,8 +1088,7 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
         // Both limit boxes are shown again with the new number of decimals. Both must hold text
         // that Convert.ToSingle accepts, or it throws. Example: going from precision 1 to 2 turns
         // "12.5" into "12.50". Only the text changes here, not the widgets.
-        int scalePrecision = this.myGauge.ScalePrecision;
-        format = "F" + scalePrecision;
+        string format = "F" + this.myGauge.ScalePrecision;
         this.textBoxMinimum.Text = global::System.Convert.ToSingle(this.textBoxMinimum.Text).ToString(format);
         this.textBoxMaximum.Text = global::System.Convert.ToSingle(this.textBoxMaximum.Text).ToString(format);
     }
@@ -1128,19 +1103,14 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
 
     private void textBoxFloat_Validating(object sender, global::System.ComponentModel.CancelEventArgs e)
     {
-        global::System.Windows.Forms.TextBox textbox = null;
-        global::System.OverflowException ex = null;
-        global::System.FormatException exception = null;
-        ex = null;
         // The minimum and maximum boxes share this handler; sender is the box losing focus.
-        textbox = (sender as global::System.Windows.Forms.TextBox);
+        global::System.Windows.Forms.TextBox textbox = sender as global::System.Windows.Forms.TextBox;
         try
         {
             global::System.Convert.ToSingle(textbox.Text);
         }
-        catch (global::System.FormatException ex2)
+        catch (global::System.FormatException exception)
         {
-            exception = ex2;
             // Cancelling keeps focus in the box, and selecting all lets the user type over the
             // entry. The error stays until the Validated handler clears it.
             e.Cancel = true;
@@ -1148,12 +1118,11 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
             this.errorProvider1.SetError(textbox, exception.Message);
             return;
         }
-        catch (global::System.OverflowException ex3)
+        catch (global::System.OverflowException exception)
         {
-            ex = ex3;
             e.Cancel = true;
             textbox.Select(0, textbox.Text.Length);
-            this.errorProvider1.SetError(textbox, ex.Message);
+            this.errorProvider1.SetError(textbox, exception.Message);
             return;
         }
 
@@ -1171,13 +1140,10 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
 
     private void textBoxMinMax_Validated(object sender, global::System.EventArgs e)
     {
-        string format = null;
-        global::System.Windows.Forms.TextBox textbox = null;
-        textbox = (sender as global::System.Windows.Forms.TextBox);
+        global::System.Windows.Forms.TextBox textbox = sender as global::System.Windows.Forms.TextBox;
         // Clears any message left by the Validating handler.
         this.errorProvider1.SetError(textbox, "");
-        int scalePrecision = this.myGauge.ScalePrecision;
-        format = "F" + scalePrecision;
+        string format = "F" + this.myGauge.ScalePrecision;
         // The sender's text is rewritten at the current precision first, e.g. "3" at precision 2
         // becomes "3.00".
         textbox.Text = global::System.Convert.ToSingle(textbox.Text).ToString(format);
@@ -1195,30 +1161,24 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
 
     private void textBoxDanger_Validating(object sender, global::System.ComponentModel.CancelEventArgs e)
     {
-        global::System.Windows.Forms.TextBox textbox = null;
+        global::System.Windows.Forms.TextBox textbox = sender as global::System.Windows.Forms.TextBox;
         int num;
-        global::System.OverflowException ex = null;
-        global::System.FormatException exception = null;
-        ex = null;
-        textbox = (sender as global::System.Windows.Forms.TextBox);
         try
         {
             num = global::System.Convert.ToInt32(textbox.Text);
         }
-        catch (global::System.FormatException ex2)
+        catch (global::System.FormatException exception)
         {
-            exception = ex2;
             e.Cancel = true;
             textbox.Select(0, textbox.Text.Length);
             this.errorProvider1.SetError(textbox, exception.Message);
             return;
         }
-        catch (global::System.OverflowException ex3)
+        catch (global::System.OverflowException exception)
         {
-            ex = ex3;
             e.Cancel = true;
             textbox.Select(0, textbox.Text.Length);
-            this.errorProvider1.SetError(textbox, ex.Message);
+            this.errorProvider1.SetError(textbox, exception.Message);
             return;
         }
 
@@ -1292,8 +1252,7 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
 
     private void textBoxDanger_Validated(object sender, global::System.EventArgs e)
     {
-        global::System.Windows.Forms.TextBox textbox = null;
-        textbox = (sender as global::System.Windows.Forms.TextBox);
+        global::System.Windows.Forms.TextBox textbox = sender as global::System.Windows.Forms.TextBox;
         this.errorProvider1.SetError(textbox, "");
         // The text goes through float and back, so "007" becomes "7".
         textbox.Text = global::System.Convert.ToSingle(textbox.Text).ToString();
@@ -1349,36 +1308,16 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
 
     private void buttonDialColor_Clicked(object sender, global::System.EventArgs e)
     {
-        global::System.Drawing.Color color = this.myGauge.DialColor;
-        global::System.Drawing.Color nameless = new global::System.Drawing.Color();
-        global::System.Drawing.Color color2 = color;
-        global::System.Drawing.Color color3 = color2;
-        nameless = color3;
         // The dialog opens on the gauge's current dial colour; Cancel leaves every preview
         // unchanged.
-        this.colorDialog.Color = color3;
+        this.colorDialog.Color = this.myGauge.DialColor;
 
         if (this.colorDialog.ShowDialog() == global::System.Windows.Forms.DialogResult.OK)
         {
-            global::System.Drawing.Color color4 = this.colorDialog.Color;
-            global::System.Drawing.Color nameless2 = new global::System.Drawing.Color();
-            global::System.Drawing.Color color5 = color4;
-            global::System.Drawing.Color color6 = color5;
-            nameless2 = color6;
-            this.myGauge.DialColor = color6;
-            global::System.Drawing.Color color7 = this.colorDialog.Color;
-            global::System.Drawing.Color nameless3 = new global::System.Drawing.Color();
-            global::System.Drawing.Color color8 = color7;
-            global::System.Drawing.Color color9 = color8;
-            nameless3 = color9;
+            this.myGauge.DialColor = this.colorDialog.Color;
             // Same mapping as DialColor: the meter's BackColor takes the dial colour.
-            this.myMeter.BackColor = color9;
-            global::System.Drawing.Color color10 = this.colorDialog.Color;
-            global::System.Drawing.Color nameless4 = new global::System.Drawing.Color();
-            global::System.Drawing.Color color11 = color10;
-            global::System.Drawing.Color color12 = color11;
-            nameless4 = color12;
-            this.myRotary.DialColor = color12;
+            this.myMeter.BackColor = this.colorDialog.Color;
+            this.myRotary.DialColor = this.colorDialog.Color;
 
         }
     }
@@ -1387,34 +1326,14 @@ public class GaugeCalForm : global::System.Windows.Forms.Form
     {
         // The dialog opens on the gauge's background; the meter is skipped because its BackColor
         // holds the dial colour.
-        global::System.Drawing.Color color = this.myGauge.BackColor;
-        global::System.Drawing.Color nameless = new global::System.Drawing.Color();
-        global::System.Drawing.Color color2 = color;
-        global::System.Drawing.Color color3 = color2;
-        nameless = color3;
-        this.colorDialog.Color = color3;
+        this.colorDialog.Color = this.myGauge.BackColor;
 
         if (this.colorDialog.ShowDialog() == global::System.Windows.Forms.DialogResult.OK)
         {
 
-            global::System.Drawing.Color color4 = this.colorDialog.Color;
-            global::System.Drawing.Color nameless2 = new global::System.Drawing.Color();
-            global::System.Drawing.Color color5 = color4;
-            global::System.Drawing.Color color6 = color5;
-            nameless2 = color6;
-            this.myGauge.BackColor = color6;
-            global::System.Drawing.Color color7 = this.colorDialog.Color;
-            global::System.Drawing.Color nameless3 = new global::System.Drawing.Color();
-            global::System.Drawing.Color color8 = color7;
-            global::System.Drawing.Color color9 = color8;
-            nameless3 = color9;
-            this.myLevel.BackColor = color9;
-            global::System.Drawing.Color color10 = this.colorDialog.Color;
-            global::System.Drawing.Color nameless4 = new global::System.Drawing.Color();
-            global::System.Drawing.Color color11 = color10;
-            global::System.Drawing.Color color12 = color11;
-            nameless4 = color12;
-            this.myRotary.BackColor = color12;
+            this.myGauge.BackColor = this.colorDialog.Color;
+            this.myLevel.BackColor = this.colorDialog.Color;
+            this.myRotary.BackColor = this.colorDialog.Color;
         }
     }
 
