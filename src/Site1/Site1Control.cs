@@ -968,11 +968,11 @@ namespace Site1 {
         /// so those items must stay consecutive.
         /// </summary>
         private void menuItemInput_Click(object sender, System.EventArgs e) {
-            MenuItem tmp = null;
-            tmp = sender as MenuItem;
-            tmp.Checked = (!tmp.Checked);
-            led[tmp.Index - menuItemInput1.Index].Visible = tmp.Checked;
-            led[tmp.Index - menuItemInput1.Index].Enabled = tmp.Checked;
+            MenuItem item = null;
+            item = sender as MenuItem;
+            item.Checked = (!item.Checked);
+            led[item.Index - menuItemInput1.Index].Visible = item.Checked;
+            led[item.Index - menuItemInput1.Index].Enabled = item.Checked;
         }
 
         private void menuItemTemperature_Click(object sender, System.EventArgs e) {
@@ -992,11 +992,11 @@ namespace Site1 {
         /// Shared by the four output items; the same consecutive-order rule applies.
         /// </summary>
         private void menuItemOutput_Click(object sender, System.EventArgs e) {
-            MenuItem tmp = null;
-            tmp = sender as MenuItem;
-            tmp.Checked = (!tmp.Checked);
-            rocker[tmp.Index - menuItemOutput1.Index].Visible = tmp.Checked;
-            rocker[tmp.Index - menuItemOutput1.Index].Enabled = tmp.Checked;
+            MenuItem item = null;
+            item = sender as MenuItem;
+            item.Checked = (!item.Checked);
+            rocker[item.Index - menuItemOutput1.Index].Visible = item.Checked;
+            rocker[item.Index - menuItemOutput1.Index].Enabled = item.Checked;
         }
 
         /// <summary>
@@ -1004,13 +1004,13 @@ namespace Site1 {
         /// the knob, whatever style was chosen before.
         /// </summary>
         private void menuItemDial_Click(object sender, System.EventArgs e) {
-            MenuItem tmp = null;
-            tmp = sender as MenuItem;
-            tmp.Checked = (!tmp.Checked);
-            myDial[tmp.Index - menuItemDial1.Index].Visible = tmp.Checked;
-            myDial[tmp.Index - menuItemDial1.Index].Enabled = tmp.Checked;
-            myKnob[tmp.Index - menuItemDial1.Index].Visible = false;
-            myKnob[tmp.Index - menuItemDial1.Index].Enabled = false;
+            MenuItem item = null;
+            item = sender as MenuItem;
+            item.Checked = (!item.Checked);
+            myDial[item.Index - menuItemDial1.Index].Visible = item.Checked;
+            myDial[item.Index - menuItemDial1.Index].Enabled = item.Checked;
+            myKnob[item.Index - menuItemDial1.Index].Visible = false;
+            myKnob[item.Index - menuItemDial1.Index].Enabled = false;
         }
 
         /// <summary>
@@ -1019,12 +1019,12 @@ namespace Site1 {
         /// </summary>
         private void menuItemAnalog_Click(object sender, System.EventArgs e) {
             int i = 0;
-            MenuItem tmp = null;
-            tmp = sender as MenuItem;
-            tmp.Checked = (!tmp.Checked);
-            i = tmp.Index - menuItemAnalog1.Index;
-            myGauge[i].Visible = tmp.Checked;
-            myGauge[i].Enabled = tmp.Checked;
+            MenuItem item = null;
+            item = sender as MenuItem;
+            item.Checked = (!item.Checked);
+            i = item.Index - menuItemAnalog1.Index;
+            myGauge[i].Visible = item.Checked;
+            myGauge[i].Enabled = item.Checked;
             myMeter[i].Visible = false;
             myMeter[i].Enabled = false;
             myLevel[i].Visible = false;
@@ -1040,9 +1040,9 @@ namespace Site1 {
         /// </summary>
         private void menuItemMove_Click(object sender, System.EventArgs e) {
             ContextMenu menu = null;
-            MenuItem tmp = null;
-            tmp = sender as MenuItem;
-            menu = tmp.Parent as ContextMenu;
+            MenuItem item = null;
+            item = sender as MenuItem;
+            menu = item.Parent as ContextMenu;
             controlPointer = menu.SourceControl as Control;
             controlPointer.BringToFront();
 
@@ -1077,14 +1077,14 @@ namespace Site1 {
 
         private void controlMouseDown(Object sender, MouseEventArgs e) {
             int i = 0;
-            MyDial     tmp8  = null;
-            MyKnob     tmp7  = null;
-            Rocker     tmp6  = null;
-            Led        tmp5  = null;
-            MyGauge    tmp4  = null;
-            MyMeter    tmp3  = null;
-            MyLevel    tmp2  = null;
-            MyRotary   tmp1  = null;
+            MyDial     dial         = null;
+            MyKnob     knob         = null;
+            Rocker     rockerSwitch = null;
+            Led        light        = null;
+            MyGauge    gauge        = null;
+            MyMeter    meter        = null;
+            MyLevel    level        = null;
+            MyRotary   rotary       = null;
 
 
             // Only a left click drops the control; other buttons leave the drag running. Removing
@@ -1116,55 +1116,55 @@ namespace Site1 {
                 // holds the index as text. The pointer marks the top-left corner, so centred types
                 // add half their size to store the centre.
                 if (controlPointer.Name.ToString().Equals("dial")) {
-                    tmp8 = (MyDial) controlPointer;
-                    i    = Convert.ToInt32(tmp8.Tag.ToString());
-                    dialHome[i].X  = (e.X + tmp8.Width / 2) * 800 / this.Width;
-                    dialHome[i].Y  = (e.Y + tmp8.Height / 2) * 600 / this.Height;
+                    dial = (MyDial) controlPointer;
+                    i    = Convert.ToInt32(dial.Tag.ToString());
+                    dialHome[i].X  = (e.X + dial.Width / 2) * 800 / this.Width;
+                    dialHome[i].Y  = (e.Y + dial.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("myKnob")) {
-                    tmp7 = (MyKnob) controlPointer;
-                    i    = Convert.ToInt32(tmp7.Tag.ToString());
-                    dialHome[i].X  = (e.X + tmp7.Width / 2) * 800 / this.Width;
-                    dialHome[i].Y  = (e.Y + tmp7.Height / 2) * 600 / this.Height;
+                    knob = (MyKnob) controlPointer;
+                    i    = Convert.ToInt32(knob.Tag.ToString());
+                    dialHome[i].X  = (e.X + knob.Width / 2) * 800 / this.Width;
+                    dialHome[i].Y  = (e.Y + knob.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("led")) {
-                    tmp5 = (Led)controlPointer;
-                    i    = Convert.ToInt32(tmp5.Tag.ToString());
+                    light = (Led)controlPointer;
+                    i    = Convert.ToInt32(light.Tag.ToString());
                     ledHome[i].X   = e.X * 800 / this.Width;
                     ledHome[i].Y   = e.Y * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("rocker")) {
 
-                    tmp6 = (Rocker) controlPointer;
-                    i    = Convert.ToInt32(tmp6.Tag.ToString());
+                    rockerSwitch = (Rocker) controlPointer;
+                    i    = Convert.ToInt32(rockerSwitch.Tag.ToString());
                     rockerHome[i].X  = e.X * 800 / this.Width;
                     rockerHome[i].Y  = e.Y * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("myGauge")) {
-                    tmp4 = (MyGauge) controlPointer;
-                    i    = Convert.ToInt32(tmp4.Tag.ToString());
-                    gaugeHome[i].X  = (e.X + tmp4.Width / 2) * 800 / this.Width;
-                    gaugeHome[i].Y  = (e.Y + tmp4.Height / 2) * 600 / this.Height;
+                    gauge = (MyGauge) controlPointer;
+                    i    = Convert.ToInt32(gauge.Tag.ToString());
+                    gaugeHome[i].X  = (e.X + gauge.Width / 2) * 800 / this.Width;
+                    gaugeHome[i].Y  = (e.Y + gauge.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("myMeter")) {
-                    tmp3 = (MyMeter) controlPointer;
-                    i    = Convert.ToInt32(tmp3.Tag.ToString());
+                    meter = (MyMeter) controlPointer;
+                    i    = Convert.ToInt32(meter.Tag.ToString());
                     // Converts top-left plus half size back to the design space. For e.X 300 and
                     // width 100 on a 1000 px control: (300 + 50) * 800 / 1000 = 280.
-                    gaugeHome[i].X  = (e.X + tmp3.Width / 2) * 800 / this.Width;
-                    gaugeHome[i].Y  = (e.Y + tmp3.Height / 2) * 600 / this.Height;
+                    gaugeHome[i].X  = (e.X + meter.Width / 2) * 800 / this.Width;
+                    gaugeHome[i].Y  = (e.Y + meter.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("myLevel")) {
-                    tmp2 = (MyLevel) controlPointer;
-                    i    = Convert.ToInt32(tmp2.Tag.ToString());
-                    gaugeHome[i].X  = (e.X + tmp2.Width / 2) * 800 / this.Width;
-                    gaugeHome[i].Y  = (e.Y + tmp2.Height / 2) * 600 / this.Height;
+                    level = (MyLevel) controlPointer;
+                    i    = Convert.ToInt32(level.Tag.ToString());
+                    gaugeHome[i].X  = (e.X + level.Width / 2) * 800 / this.Width;
+                    gaugeHome[i].Y  = (e.Y + level.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("myRotary")) {
-                    tmp1 = (MyRotary) controlPointer;
-                    i    = Convert.ToInt32(tmp1.Tag.ToString());
-                    gaugeHome[i].X  = (e.X + tmp1.Width / 2) * 800 / this.Width;
-                    gaugeHome[i].Y  = (e.Y + tmp1.Height / 2) * 600 / this.Height;
+                    rotary = (MyRotary) controlPointer;
+                    i    = Convert.ToInt32(rotary.Tag.ToString());
+                    gaugeHome[i].X  = (e.X + rotary.Width / 2) * 800 / this.Width;
+                    gaugeHome[i].Y  = (e.Y + rotary.Height / 2) * 600 / this.Height;
                 }
                 else if (controlPointer.Name.ToString().Equals("thermometer")) {
                     // Top-left anchored types store the pointer position scaled back to 800 x 600.
@@ -1189,54 +1189,54 @@ namespace Site1 {
         /// </summary>
         private void configureDial(int i, DialStyle style) {
 
-            DialCalForm  tmp5 = null;
+            DialCalForm  dialog = null;
 
-            tmp5                            = new DialCalForm();
-            tmp5.Style                      = style;
-            tmp5.NText                      = myDial[i].Text;
-            tmp5.Size                       = myDial[i].Size.Width;
-            tmp5.ScalePrecision             = myDial[i].ScalePrecision;
-            tmp5.ScaledMinimum              = myDial[i].ScaledMinimum;
-            tmp5.ScaledMaximum              = myDial[i].ScaledMaximum;
-            tmp5.LargeTicks                 = myDial[i].LargeTicks;
-            tmp5.SmallTicks                 = myDial[i].SmallTicks;
-            tmp5.Bevel                      = (myDial[i].Bevel.Style == BevelStyle.Single);
-            tmp5.NBackColor                 = myDial[i].BackColor;
-            tmp5.DialColor                  = myDial[i].DialColor;
-            tmp5.ShowValue                  = myKnob[i].ShowValue;
-            if (tmp5.ShowDialog() == DialogResult.OK) {
-                myDial[i].Text              = tmp5.NText;
-                myKnob[i].Text              = tmp5.NText;
-                myDial[i].Size              = new Size(tmp5.Size, tmp5.Size);
+            dialog                            = new DialCalForm();
+            dialog.Style                      = style;
+            dialog.NText                      = myDial[i].Text;
+            dialog.Size                       = myDial[i].Size.Width;
+            dialog.ScalePrecision             = myDial[i].ScalePrecision;
+            dialog.ScaledMinimum              = myDial[i].ScaledMinimum;
+            dialog.ScaledMaximum              = myDial[i].ScaledMaximum;
+            dialog.LargeTicks                 = myDial[i].LargeTicks;
+            dialog.SmallTicks                 = myDial[i].SmallTicks;
+            dialog.Bevel                      = (myDial[i].Bevel.Style == BevelStyle.Single);
+            dialog.NBackColor                 = myDial[i].BackColor;
+            dialog.DialColor                  = myDial[i].DialColor;
+            dialog.ShowValue                  = myKnob[i].ShowValue;
+            if (dialog.ShowDialog() == DialogResult.OK) {
+                myDial[i].Text              = dialog.NText;
+                myKnob[i].Text              = dialog.NText;
+                myDial[i].Size              = new Size(dialog.Size, dialog.Size);
                 myKnob[i].Size              = myDial[i].Size;
-                myDial[i].LargeTicks        = tmp5.LargeTicks;
-                myKnob[i].LargeTicks        = tmp5.LargeTicks;
-                myDial[i].ScaledMinimum     = tmp5.ScaledMinimum;
-                myKnob[i].ScaledMinimum     = tmp5.ScaledMinimum;
-                myDial[i].ScaledMaximum     = tmp5.ScaledMaximum;
-                myKnob[i].ScaledMaximum     = tmp5.ScaledMaximum;
-                myDial[i].SmallTicks        = tmp5.SmallTicks;
-                myKnob[i].SmallTicks        = tmp5.SmallTicks;
-                myDial[i].ScalePrecision    = tmp5.ScalePrecision;
-                myKnob[i].ScalePrecision    = tmp5.ScalePrecision;
-                myDial[i].Bevel.Style       = (tmp5.Bevel) ? BevelStyle.Single : BevelStyle.None;
-                myKnob[i].Bevel.Style       = (tmp5.Bevel) ? BevelStyle.Single : BevelStyle.None;
-                myDial[i].BackColor         = tmp5.NBackColor;
-                myKnob[i].BackColor         = tmp5.NBackColor;
-                myDial[i].DialColor         = tmp5.DialColor;
-                myKnob[i].DialColor         = tmp5.DialColor;
-                myKnob[i].ShowValue         = tmp5.ShowValue;
-                myDial[i].Visible           = (tmp5.Style == DialStyle.Dial);
+                myDial[i].LargeTicks        = dialog.LargeTicks;
+                myKnob[i].LargeTicks        = dialog.LargeTicks;
+                myDial[i].ScaledMinimum     = dialog.ScaledMinimum;
+                myKnob[i].ScaledMinimum     = dialog.ScaledMinimum;
+                myDial[i].ScaledMaximum     = dialog.ScaledMaximum;
+                myKnob[i].ScaledMaximum     = dialog.ScaledMaximum;
+                myDial[i].SmallTicks        = dialog.SmallTicks;
+                myKnob[i].SmallTicks        = dialog.SmallTicks;
+                myDial[i].ScalePrecision    = dialog.ScalePrecision;
+                myKnob[i].ScalePrecision    = dialog.ScalePrecision;
+                myDial[i].Bevel.Style       = (dialog.Bevel) ? BevelStyle.Single : BevelStyle.None;
+                myKnob[i].Bevel.Style       = (dialog.Bevel) ? BevelStyle.Single : BevelStyle.None;
+                myDial[i].BackColor         = dialog.NBackColor;
+                myKnob[i].BackColor         = dialog.NBackColor;
+                myDial[i].DialColor         = dialog.DialColor;
+                myKnob[i].DialColor         = dialog.DialColor;
+                myKnob[i].ShowValue         = dialog.ShowValue;
+                myDial[i].Visible           = (dialog.Style == DialStyle.Dial);
                 myDial[i].Enabled           = myDial[i].Visible;
-                myKnob[i].Visible           = (tmp5.Style == DialStyle.Knob);
+                myKnob[i].Visible           = (dialog.Style == DialStyle.Knob);
                 myKnob[i].Enabled           = myKnob[i].Visible;
                 myDial[i].Location          = new Point(dialHome[i].X * this.Width / 800 - myDial[i].Width / 2, dialHome[i].Y * this.Height / 600 - myDial[i].Height / 2);
                 myKnob[i].Location          = myDial[i].Location;
                 myDial[i].Invalidate();
                 myKnob[i].Invalidate();
             }
-            tmp5.Close();
-            tmp5.Dispose();
+            dialog.Close();
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -1246,104 +1246,104 @@ namespace Site1 {
         /// </summary>
         private void configureGauge(int i, GaugeStyle style) {
 
-            GaugeCalForm  tmp6 = null;
+            GaugeCalForm  dialog = null;
 
-            tmp6 = new GaugeCalForm();
-            tmp6.Style               = style;
-            tmp6.NText               = myGauge[i].Text;
-            tmp6.Size                = myGauge[i].Size.Width;
-            tmp6.ScalePrecision      = myGauge[i].ScalePrecision;
-            tmp6.ScaledMinimum       = myGauge[i].ScaledMinimum;
-            tmp6.ScaledMaximum       = myGauge[i].ScaledMaximum;
-            tmp6.LargeTicks          = myGauge[i].LargeTicks;
-            tmp6.SmallTicks          = myGauge[i].SmallTicks;
-            tmp6.Bevel               = (myGauge[i].Bevel.Style == BevelStyle.Single);
-            tmp6.DialColor           = myGauge[i].DialColor;
-            tmp6.NBackColor          = myGauge[i].BackColor;
-            tmp6.ShowGradient        = myGauge[i].ShowGradient;
-            tmp6.LowDangerValue      = myGauge[i].LowDangerValue;
-            tmp6.LowWarningValue     = myGauge[i].LowWarningValue;
-            tmp6.HighWarningValue    = myGauge[i].HighWarningValue;
-            tmp6.HighDangerValue     = myGauge[i].HighDangerValue;
-            if (tmp6.ShowDialog() == DialogResult.OK) {
-                myGauge[i].Text          = tmp6.NText;
-                myMeter[i].Text          = tmp6.NText;
-                myLevel[i].Text          = tmp6.NText;
-                myRotary[i].Text          = tmp6.NText;
-                myGauge[i].LowDangerValue = tmp6.LowDangerValue;
-                myMeter[i].LowDangerValue = tmp6.LowDangerValue;
-                myLevel[i].LowDangerValue = tmp6.LowDangerValue;
-                myRotary[i].LowDangerValue = tmp6.LowDangerValue;
-                myGauge[i].LowWarningValue = tmp6.LowWarningValue;
-                myMeter[i].LowWarningValue = tmp6.LowWarningValue;
-                myLevel[i].LowWarningValue = tmp6.LowWarningValue;
-                myRotary[i].LowWarningValue = tmp6.LowWarningValue;
-                myGauge[i].HighWarningValue = tmp6.HighWarningValue;
-                myMeter[i].HighWarningValue = tmp6.HighWarningValue;
-                myLevel[i].HighWarningValue = tmp6.HighWarningValue;
-                myRotary[i].HighWarningValue = tmp6.HighWarningValue;
-                myGauge[i].HighDangerValue = tmp6.HighDangerValue;
-                myMeter[i].HighDangerValue = tmp6.HighDangerValue;
-                myLevel[i].HighDangerValue = tmp6.HighDangerValue;
-                myRotary[i].HighDangerValue = tmp6.HighDangerValue;
-                myGauge[i].ScaledMinimum = tmp6.ScaledMinimum;
-                myMeter[i].ScaledMinimum = tmp6.ScaledMinimum;
-                myLevel[i].ScaledMinimum = tmp6.ScaledMinimum;
-                myRotary[i].ScaledMinimum = tmp6.ScaledMinimum;
-                myGauge[i].ScaledMaximum = tmp6.ScaledMaximum;
-                myMeter[i].ScaledMaximum = tmp6.ScaledMaximum;
-                myLevel[i].ScaledMaximum = tmp6.ScaledMaximum;
-                myRotary[i].ScaledMaximum = tmp6.ScaledMaximum;
-                myGauge[i].ScalePrecision = tmp6.ScalePrecision;
-                myMeter[i].ScalePrecision = tmp6.ScalePrecision;
-                myLevel[i].ScalePrecision = tmp6.ScalePrecision;
-                myRotary[i].ScalePrecision = tmp6.ScalePrecision;
-                myGauge[i].Size          = new Size(tmp6.Size, tmp6.Size);
-                myMeter[i].Size          = new Size(tmp6.Size, tmp6.Size / 2);
-                myLevel[i].Size          = new Size(tmp6.Size, myLevel[i].Size.Height);
-                myRotary[i].Size          = new Size(tmp6.Size, tmp6.Size);
-                myGauge[i].LargeTicks    = tmp6.LargeTicks;
-                myMeter[i].LargeTicks    = tmp6.LargeTicks;
-                myLevel[i].LargeTicks    = tmp6.LargeTicks;
-                myRotary[i].LargeTicks    = tmp6.LargeTicks;
-                myGauge[i].SmallTicks    = tmp6.SmallTicks;
-                myMeter[i].SmallTicks    = tmp6.SmallTicks;
-                myLevel[i].SmallTicks    = tmp6.SmallTicks;
-                myRotary[i].SmallTicks    = tmp6.SmallTicks;
-                myGauge[i].Bevel.Style   = (tmp6.Bevel) ? BevelStyle.Single : BevelStyle.None;
-                myMeter[i].Bevel.Style   = (tmp6.Bevel) ? BevelStyle.Single : BevelStyle.None;
-                myLevel[i].Bevel.Style   = (tmp6.Bevel) ? BevelStyle.Single : BevelStyle.None;
-                myRotary[i].Bevel = tmp6.Bevel;
-                myGauge[i].DialColor     = tmp6.DialColor;
-                myRotary[i].DialColor = tmp6.DialColor;
-                myGauge[i].BackColor     = tmp6.NBackColor;
-                myMeter[i].BackColor     = tmp6.NBackColor;
-                myLevel[i].BackColor     = tmp6.NBackColor;
-                myRotary[i].BackColor     = tmp6.NBackColor;
-                myGauge[i].ShowGradient  = tmp6.ShowGradient;
-                myMeter[i].ShowGradient  = tmp6.ShowGradient;
-                myRotary[i].ShowGradient  = tmp6.ShowGradient;
+            dialog = new GaugeCalForm();
+            dialog.Style               = style;
+            dialog.NText               = myGauge[i].Text;
+            dialog.Size                = myGauge[i].Size.Width;
+            dialog.ScalePrecision      = myGauge[i].ScalePrecision;
+            dialog.ScaledMinimum       = myGauge[i].ScaledMinimum;
+            dialog.ScaledMaximum       = myGauge[i].ScaledMaximum;
+            dialog.LargeTicks          = myGauge[i].LargeTicks;
+            dialog.SmallTicks          = myGauge[i].SmallTicks;
+            dialog.Bevel               = (myGauge[i].Bevel.Style == BevelStyle.Single);
+            dialog.DialColor           = myGauge[i].DialColor;
+            dialog.NBackColor          = myGauge[i].BackColor;
+            dialog.ShowGradient        = myGauge[i].ShowGradient;
+            dialog.LowDangerValue      = myGauge[i].LowDangerValue;
+            dialog.LowWarningValue     = myGauge[i].LowWarningValue;
+            dialog.HighWarningValue    = myGauge[i].HighWarningValue;
+            dialog.HighDangerValue     = myGauge[i].HighDangerValue;
+            if (dialog.ShowDialog() == DialogResult.OK) {
+                myGauge[i].Text          = dialog.NText;
+                myMeter[i].Text          = dialog.NText;
+                myLevel[i].Text          = dialog.NText;
+                myRotary[i].Text          = dialog.NText;
+                myGauge[i].LowDangerValue = dialog.LowDangerValue;
+                myMeter[i].LowDangerValue = dialog.LowDangerValue;
+                myLevel[i].LowDangerValue = dialog.LowDangerValue;
+                myRotary[i].LowDangerValue = dialog.LowDangerValue;
+                myGauge[i].LowWarningValue = dialog.LowWarningValue;
+                myMeter[i].LowWarningValue = dialog.LowWarningValue;
+                myLevel[i].LowWarningValue = dialog.LowWarningValue;
+                myRotary[i].LowWarningValue = dialog.LowWarningValue;
+                myGauge[i].HighWarningValue = dialog.HighWarningValue;
+                myMeter[i].HighWarningValue = dialog.HighWarningValue;
+                myLevel[i].HighWarningValue = dialog.HighWarningValue;
+                myRotary[i].HighWarningValue = dialog.HighWarningValue;
+                myGauge[i].HighDangerValue = dialog.HighDangerValue;
+                myMeter[i].HighDangerValue = dialog.HighDangerValue;
+                myLevel[i].HighDangerValue = dialog.HighDangerValue;
+                myRotary[i].HighDangerValue = dialog.HighDangerValue;
+                myGauge[i].ScaledMinimum = dialog.ScaledMinimum;
+                myMeter[i].ScaledMinimum = dialog.ScaledMinimum;
+                myLevel[i].ScaledMinimum = dialog.ScaledMinimum;
+                myRotary[i].ScaledMinimum = dialog.ScaledMinimum;
+                myGauge[i].ScaledMaximum = dialog.ScaledMaximum;
+                myMeter[i].ScaledMaximum = dialog.ScaledMaximum;
+                myLevel[i].ScaledMaximum = dialog.ScaledMaximum;
+                myRotary[i].ScaledMaximum = dialog.ScaledMaximum;
+                myGauge[i].ScalePrecision = dialog.ScalePrecision;
+                myMeter[i].ScalePrecision = dialog.ScalePrecision;
+                myLevel[i].ScalePrecision = dialog.ScalePrecision;
+                myRotary[i].ScalePrecision = dialog.ScalePrecision;
+                myGauge[i].Size          = new Size(dialog.Size, dialog.Size);
+                myMeter[i].Size          = new Size(dialog.Size, dialog.Size / 2);
+                myLevel[i].Size          = new Size(dialog.Size, myLevel[i].Size.Height);
+                myRotary[i].Size          = new Size(dialog.Size, dialog.Size);
+                myGauge[i].LargeTicks    = dialog.LargeTicks;
+                myMeter[i].LargeTicks    = dialog.LargeTicks;
+                myLevel[i].LargeTicks    = dialog.LargeTicks;
+                myRotary[i].LargeTicks    = dialog.LargeTicks;
+                myGauge[i].SmallTicks    = dialog.SmallTicks;
+                myMeter[i].SmallTicks    = dialog.SmallTicks;
+                myLevel[i].SmallTicks    = dialog.SmallTicks;
+                myRotary[i].SmallTicks    = dialog.SmallTicks;
+                myGauge[i].Bevel.Style   = (dialog.Bevel) ? BevelStyle.Single : BevelStyle.None;
+                myMeter[i].Bevel.Style   = (dialog.Bevel) ? BevelStyle.Single : BevelStyle.None;
+                myLevel[i].Bevel.Style   = (dialog.Bevel) ? BevelStyle.Single : BevelStyle.None;
+                myRotary[i].Bevel = dialog.Bevel;
+                myGauge[i].DialColor     = dialog.DialColor;
+                myRotary[i].DialColor = dialog.DialColor;
+                myGauge[i].BackColor     = dialog.NBackColor;
+                myMeter[i].BackColor     = dialog.NBackColor;
+                myLevel[i].BackColor     = dialog.NBackColor;
+                myRotary[i].BackColor     = dialog.NBackColor;
+                myGauge[i].ShowGradient  = dialog.ShowGradient;
+                myMeter[i].ShowGradient  = dialog.ShowGradient;
+                myRotary[i].ShowGradient  = dialog.ShowGradient;
                 myGauge[i].Location      = new Point(gaugeHome[i].X * this.Width / 800 - myGauge[i].Width / 2, gaugeHome[i].Y * this.Height / 600 - myGauge[i].Height / 2);
                 myMeter[i].Location      = new Point(gaugeHome[i].X * this.Width / 800 - myMeter[i].Width / 2, gaugeHome[i].Y * this.Height / 600 - myMeter[i].Height / 2);
                 myLevel[i].Location      = new Point(gaugeHome[i].X * this.Width / 800 - myLevel[i].Width / 2, gaugeHome[i].Y * this.Height / 600 - myLevel[i].Height / 2);
                 // The rotary and the gauge were just given the same square size, so the gauge's
                 // size centres the rotary too.
                 myRotary[i].Location      = new Point(gaugeHome[i].X * this.Width / 800 - myGauge[i].Width / 2, gaugeHome[i].Y * this.Height / 600 - myGauge[i].Height / 2);
-                myGauge[i].Visible       = (tmp6.Style == GaugeStyle.Gauge);
+                myGauge[i].Visible       = (dialog.Style == GaugeStyle.Gauge);
                 myGauge[i].Enabled       = myGauge[i].Visible;
-                myMeter[i].Visible       = (tmp6.Style == GaugeStyle.Meter);
+                myMeter[i].Visible       = (dialog.Style == GaugeStyle.Meter);
                 myMeter[i].Enabled       = myMeter[i].Visible;
-                myLevel[i].Visible       = (tmp6.Style == GaugeStyle.Level);
+                myLevel[i].Visible       = (dialog.Style == GaugeStyle.Level);
                 myLevel[i].Enabled       = myLevel[i].Visible;
-                myRotary[i].Visible       = (tmp6.Style == GaugeStyle.Rotary);
+                myRotary[i].Visible       = (dialog.Style == GaugeStyle.Rotary);
                 myRotary[i].Enabled       = myRotary[i].Visible;
                 myGauge[i].Invalidate();
                 myMeter[i].Invalidate();
                 myLevel[i].Invalidate();
                 myRotary[i].Invalidate();
             }
-            tmp6.Close();
-            tmp6.Dispose();
+            dialog.Close();
+            dialog.Dispose();
         }
 
         /// <summary>
@@ -1383,33 +1383,33 @@ namespace Site1 {
         /// Only label and size are edited, on a preview LED, and they are copied back on OK.
         /// </summary>
         private void menuItemLedConfigure_Click(object sender, System.EventArgs e) {
-            LedForm  tmp = null;
+            LedForm  dialog = null;
             int      i   = Convert.ToInt32(((contextMenuLed.SourceControl as Led).Tag).ToString());
-            tmp          = new LedForm();
-            tmp.led.Text = led[i].Text;
-            tmp.led.Size = led[i].Size;
-            tmp.InitialDialog();
-            if (tmp.ShowDialog() == DialogResult.OK) {
-                led[i].Text  = tmp.led.Text;
-                led[i].Size  = tmp.led.Size;
+            dialog             = new LedForm();
+            dialog.led.Text = led[i].Text;
+            dialog.led.Size = led[i].Size;
+            dialog.InitialDialog();
+            if (dialog.ShowDialog() == DialogResult.OK) {
+                led[i].Text  = dialog.led.Text;
+                led[i].Size  = dialog.led.Size;
             }
-            tmp.Close();
-            tmp.Dispose();
+            dialog.Close();
+            dialog.Dispose();
         }
 
         private void menuItemSwitchConfigure_Click(object sender, System.EventArgs e) {
-            RockerForm  tmp = null;
+            RockerForm  dialog = null;
             int         i   = Convert.ToInt32(((contextMenuSwitch.SourceControl as Rocker).Tag).ToString());
-            tmp             = new RockerForm();
-            tmp.rocker.Text = rocker[i].Text;
-            tmp.rocker.Size = rocker[i].Size;
-            tmp.InitialDialog();
-            if (tmp.ShowDialog() == DialogResult.OK) {
-                rocker[i].Text  = tmp.rocker.Text;
-                rocker[i].Size  = tmp.rocker.Size;
+            dialog                = new RockerForm();
+            dialog.rocker.Text = rocker[i].Text;
+            dialog.rocker.Size = rocker[i].Size;
+            dialog.InitialDialog();
+            if (dialog.ShowDialog() == DialogResult.OK) {
+                rocker[i].Text  = dialog.rocker.Text;
+                rocker[i].Size  = dialog.rocker.Size;
             }
-            tmp.Close();
-            tmp.Dispose();
+            dialog.Close();
+            dialog.Dispose();
         }
 
         /// <summary>
