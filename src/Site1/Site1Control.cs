@@ -1439,77 +1439,73 @@ namespace Site1 {
         }
 
         /// <summary>
-        /// The analog items are taken to start at index 0 of the form menu, so the slot number is
-        /// the item index.
+        /// Each slot's item in the form menu is found by its offset from the first item of its
+        /// group, as in LoadSite.
         /// </summary>
         private void menuItemGaugeHide_Click(object sender, System.EventArgs e) {
             int index = Convert.ToInt32(((contextMenuGauge.SourceControl as MyGauge).Tag).ToString());
-            contextMenuForm.MenuItems[index].Checked = false;
+            contextMenuForm.MenuItems[menuItemAnalog1.Index + index].Checked = false;
             myGauge[index].Visible = false;
             myGauge[index].Enabled = false;
         }
 
         private void menuItemMeterHide_Click(object sender, System.EventArgs e) {
             int index = Convert.ToInt32(((contextMenuMeter.SourceControl as MyMeter).Tag).ToString());
-            contextMenuForm.MenuItems[index].Checked = false;
+            contextMenuForm.MenuItems[menuItemAnalog1.Index + index].Checked = false;
             myMeter[index].Visible = false;
             myMeter[index].Enabled = false;
         }
 
         private void menuItemBargraphHide_Click(object sender, System.EventArgs e) {
             int index = Convert.ToInt32(((contextMenuLevel.SourceControl as MyLevel).Tag).ToString());
-            contextMenuForm.MenuItems[index].Checked = false;
+            contextMenuForm.MenuItems[menuItemAnalog1.Index + index].Checked = false;
             myLevel[index].Visible = false;
             myLevel[index].Enabled = false;
         }
 
         private void menuItemRotaryHide_Click(object sender, System.EventArgs e) {
             int index = Convert.ToInt32(((contextMenuRotary.SourceControl as MyRotary).Tag).ToString());
-            contextMenuForm.MenuItems[index].Checked = false;
+            contextMenuForm.MenuItems[menuItemAnalog1.Index + index].Checked = false;
             myRotary[index].Visible = false;
             myRotary[index].Enabled = false;
         }
 
         private void menuItemDialHide_Click(object sender, System.EventArgs e) {
             int index = Convert.ToInt32(((contextMenuDial.SourceControl as MyDial).Tag).ToString());
-            // These offsets assume the form menu order: eight analog items, separator, four dials
-            // from 9, separator, four outputs from 14, separator, four inputs from 19, separator,
-            // temperature at 24 and voltage at 25. Inserting an item shifts them all.
-            contextMenuForm.MenuItems[index + 9].Checked = false;
+            contextMenuForm.MenuItems[menuItemDial1.Index + index].Checked = false;
             myDial[index].Visible = false;
             myDial[index].Enabled = false;
         }
 
         private void menuItemKnobHide_Click(object sender, System.EventArgs e) {
             int index = Convert.ToInt32(((contextMenuKnob.SourceControl as MyKnob).Tag).ToString());
-            contextMenuForm.MenuItems[index + 9].Checked = false;
+            contextMenuForm.MenuItems[menuItemDial1.Index + index].Checked = false;
             myKnob[index].Visible = false;
             myKnob[index].Enabled = false;
         }
 
         private void menuItemSwitchHide_Click(object sender, System.EventArgs e) {
             int index = Convert.ToInt32(((contextMenuSwitch.SourceControl as Rocker).Tag).ToString());
-            contextMenuForm.MenuItems[index + 14].Checked = false;
+            contextMenuForm.MenuItems[menuItemOutput1.Index + index].Checked = false;
             rocker[index].Visible = false;
             rocker[index].Enabled = false;
         }
 
         private void menuItemLedHide_Click(object sender, System.EventArgs e) {
             int index = Convert.ToInt32(((contextMenuLed.SourceControl as Led).Tag).ToString());
-            contextMenuForm.MenuItems[index + 19].Checked = false;
+            contextMenuForm.MenuItems[menuItemInput1.Index + index].Checked = false;
             led[index].Visible = false;
             led[index].Enabled = false;
         }
 
         private void menuItemThermometerHide_Click(object sender, System.EventArgs e) {
-            // Fixed index of the temperature item in the form menu layout above.
-            contextMenuForm.MenuItems[24].Checked = false;
+            menuItemTemperature.Checked = false;
             thermometer.Visible = false;
             thermometer.Enabled = false;
         }
 
         private void menuItemVoltmeterHide_Click(object sender, System.EventArgs e) {
-            contextMenuForm.MenuItems[25].Checked = false;
+            menuItemVoltage.Checked = false;
             voltmeter.Visible = false;
             voltmeter.Enabled = false;
         }
