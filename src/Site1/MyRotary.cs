@@ -147,27 +147,24 @@ public class MyRotary : UserControl
     {
 	    set
 	    {
-		    Color color = value;
-		    mySlidingGauge.BackColor = color;
+		    mySlidingGauge.BackColor = value;
 	    }
 	    get
 	    {
-		    Color color = mySlidingGauge.BackColor;
-		    return color;
+		    return mySlidingGauge.BackColor;
 	    }
     }
 
     /// <summary>
     ///     Clean up any resources being used.
     /// </summary>
-    protected override void Dispose([param: MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected override void Dispose(bool disposing)
     {
 	    if (disposing)
 	    {
-		    Container container = components;
-		    if (container != null)
+		    if (components != null)
 		    {
-			    container.Dispose();
+			    components.Dispose();
 		    }
 	    }
 	    base.Dispose(disposing);
@@ -225,12 +222,11 @@ public class MyRotary : UserControl
 
 	protected override void OnPaint(PaintEventArgs args)
 	{
-		bool flag = true;
 		Pen pen = null;
 		Graphics graphics = null;
 		// The base paint runs first, so the frame is drawn over it.
 		base.OnPaint(args);
-		if (m_bevel == flag)
+		if (m_bevel)
 		{
 			graphics = args.Graphics;
 			pen = new Pen(Color.Black, 2f);
